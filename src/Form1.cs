@@ -205,7 +205,7 @@ namespace DTC_Testing
                 List<string> Getfail_n = new List<string>();
 
 
-                string DTCfilename = s.Substring(s.LastIndexOf("\\") + 1);
+                string DTCfilename = Path.GetFileName(s);
 
                 if (s.Contains("_SetDTCs.txt"))
                 {
