@@ -34,7 +34,7 @@ namespace DTC_Testing
 
             OpenFileDialog openFileDialog1 = new OpenFileDialog();
             openFileDialog1.Title = "Select a Excel file";
-            openFileDialog1.Filter = "Excel Files (*.xls*)|*.xlsx*|Excel Files (*.xls*)|*.xlsx*";
+            openFileDialog1.Filter = "Excel Files (*.xls*)|*.xls*|Excel Files (*.xls*)|*.xls*";
 
             if (openFileDialog1.ShowDialog() == DialogResult.OK)
             {
@@ -80,464 +80,474 @@ namespace DTC_Testing
             button2.Enabled = false;
 
             Excel.Application xlApp = new Excel.Application();
-            Excel.Workbook xlWorkbook = xlApp.Workbooks.Open(textBox1.Text, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
-            Excel.Worksheet xlWorksheet = xlWorkbook.ActiveSheet;
-
-
-            // UsedRange counts from the first used cell, so rows are addressed assuming the used
-            // range starts at row 1 with a header row.
-            int rangeRow = xlWorksheet.UsedRange.Rows.Count;
-            int rangeColumn = xlWorksheet.UsedRange.Columns.Count;
-            int itemSame = 0;
-            //Save data in Dictionary
-            Dictionary<string, string> Fsf_Spec_Result = new Dictionary<string, string>();
-            // Row 1 is skipped as a header. Column 1 holds the test ID and column 3 holds the
-            // expected DTC for that test.
-            for (int i = 2; i <= rangeRow; i++)
+            try
             {
-                // The cast to string throws if a cell holds a number rather than text, because
-                // Value2 then returns a double.
-                string Dtc_value = (xlWorksheet.Cells[i, 1] as Excel.Range).Value2;
+                Excel.Workbook xlWorkbook = xlApp.Workbooks.Open(textBox1.Text, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
+                Excel.Worksheet xlWorksheet = xlWorkbook.ActiveSheet;
 
-                string Dtc_valuea = (xlWorksheet.Cells[i, 3] as Excel.Range).Value2;
 
-                // Rows with an empty ID are skipped, so gaps in the sheet do not end the scan.
-                if (string.IsNullOrEmpty(Dtc_value))
+                // UsedRange counts from the first used cell, so rows are addressed assuming the used
+                // range starts at row 1 with a header row.
+                int rangeRow = xlWorksheet.UsedRange.Rows.Count;
+                int rangeColumn = xlWorksheet.UsedRange.Columns.Count;
+                int itemSame = 0;
+                //Save data in Dictionary
+                Dictionary<string, string> Fsf_Spec_Result = new Dictionary<string, string>();
+                // Row 1 is skipped as a header. Column 1 holds the test ID and column 3 holds the
+                // expected DTC for that test.
+                for (int i = 2; i <= rangeRow; i++)
                 {
-                    continue;
-                }
-                else
-                {
-                    // The ContainsKey test does not depend on K, and the loop body never runs
-                    // while the dictionary is empty. The first row of a duplicate ID is kept and
-                    // later rows are dropped, without an exception from Add.
-                    foreach (string K in Fsf_Spec_Result.Keys)
+                    // Value2 returns a double for a cell that holds a number, so it is turned into
+                    // text. An empty cell stays null.
+                    string Dtc_value = (xlWorksheet.Cells[i, 1] as Excel.Range).Value2?.ToString();
+
+                    string Dtc_valuea = (xlWorksheet.Cells[i, 3] as Excel.Range).Value2?.ToString();
+
+                    // Rows with an empty ID are skipped, so gaps in the sheet do not end the scan.
+                    if (string.IsNullOrEmpty(Dtc_value))
                     {
-
-                        string kk = K;
-
-                        if (Fsf_Spec_Result.ContainsKey(Dtc_value.ToUpper()))
-                        {
-                            itemSame = 1;
-
-                            break;
-                        }
-                    }
-                    if (itemSame == 1)
-                    {
-                        itemSame = 0;
+                        continue;
                     }
                     else
                     {
-                        // An empty expected DTC is stored as is, with no ToUpper, so that null is
-                        // never dereferenced.
-                        if (string.IsNullOrEmpty(Dtc_valuea))
+                        // The ContainsKey test does not depend on K, and the loop body never runs
+                        // while the dictionary is empty. The first row of a duplicate ID is kept and
+                        // later rows are dropped, without an exception from Add.
+                        foreach (string K in Fsf_Spec_Result.Keys)
                         {
-                            Fsf_Spec_Result.Add(Dtc_value.ToUpper(), Dtc_valuea);
+
+                            string kk = K;
+
+                            if (Fsf_Spec_Result.ContainsKey(Dtc_value.ToUpper()))
+                            {
+                                itemSame = 1;
+
+                                break;
+                            }
+                        }
+                        if (itemSame == 1)
+                        {
+                            itemSame = 0;
                         }
                         else
                         {
-                            Fsf_Spec_Result.Add(Dtc_value.ToUpper(), Dtc_valuea.ToUpper());
-                        }
-                    }
-                }
-            }
-
-
-            // Only the workbook is closed here. The Excel process stays alive until Quit at the
-            // end of the method.
-            xlWorkbook.Close();
-
-
-
-            // Uppercase forms of the status bytes that count as a set fault. Every comparison
-            // uppercases its input and strips spaces first, so "0xaf" matches "0XAF".
-            string[] DtcStatus = { "0XAF", "0X2F", "0XA3", "0XA7", "0X23", "0X27" };
-            List<string> Update = new List<string>();
-
-            // no_failure DtcSpec
-            if (checkBox1.Checked == true)
-            {
-                // button3 is never disabled at the start, so this just re-enables it.
-                button3.Enabled=true;
-                List<string> No_failure = new List<string>();
-                string[] No_failureValue = System.IO.File.ReadAllLines(textBox3.Text);
-
-                foreach (var line in No_failureValue)
-                {
-                    string ar = line;
-                    No_failure.Add(ar);
-                }
-
-                // Any DTC whose status line carries a set status goes into Update. The DTC value
-                // is read from the line before the status line. A status line on the first line of
-                // the file makes y - 1 equal -1 and throws.
-                for (int y = 0; y < No_failure.Count; y++)
-                {
-                    if (No_failure[y].Contains("DTCStatus         = "))
-                    {
-                        for (int j = 0; j < 6; j++)
-                        {
-                            // The offset of 20 is the length of the "DTCStatus         = " label,
-                            // so the substring is the value after it.
-                            if (DtcStatus[j] == No_failure[y].Substring(No_failure[y].LastIndexOf("DTCStatus         = ") + 20).Replace(" ", "").ToUpper())
+                            // An empty expected DTC is stored as is, with no ToUpper, so that null is
+                            // never dereferenced.
+                            if (string.IsNullOrEmpty(Dtc_valuea))
                             {
-                                Update.Add(No_failure[y - 1].Substring(No_failure[y - 1].LastIndexOf("DTC               = ") + 20).Replace(" ", "").ToUpper());
-                            }
-                        }
-                    }
-                }
-            }
-
-
-
-            // Only the top folder is listed, with no subfolders. Files not named "_SetDTCs.txt"
-            // are passed over.
-            string[] filenames = Directory.GetFiles(textBox2.Text);
-
-
-            foreach (var s in filenames)
-            {
-                //Get dtc information in txt file
-                Dictionary<string, string> Getdtc_status = new Dictionary<string, string>();
-
-                List<string> Getfail = new List<string>();
-                List<string> Getfail_n = new List<string>();
-
-
-                string DTCfilename = Path.GetFileName(s);
-
-                if (s.Contains("_SetDTCs.txt"))
-                {
-                    List<string> count = new List<string>();
-                    // The file is read back by the folder path plus its name, which gives the same
-                    // path as s.
-                    string[] file = System.IO.File.ReadAllLines(textBox2.Text + "\\" + DTCfilename);
-
-
-                    foreach (var line in file)
-                    {
-                        string ar = line;
-                        count.Add(ar);
-                    }
-
-
-                    // For each "DTC = " line, the next line must be its status line. A DTC line
-                    // that is the last line makes y + 1 go out of range and throws.
-                    for (int y = 0; y < count.Count; y++)
-                    {
-                        if (count[y].Contains("DTC               = "))
-                        {
-                            // Only the first occurrence of a DTC in a file counts, and later
-                            // repeats are ignored.
-                            if (Getdtc_status.ContainsKey(count[y].Substring(count[y].LastIndexOf("DTC               = ") + 20).Replace(" ", "").ToUpper()))
-                            {
-                                continue;
-                            }
-
-                            if (count[y + 1].Contains("DTCStatus         = "))
-                            {
-                                if (checkBox1.Checked == true)
-                                {
-                                    // In negative mode, DTCs that were already set in the baseline
-                                    // file are left out, so only new faults are judged.
-                                    if (Update.Contains(count[y].Substring(count[y].LastIndexOf("DTC               = ") + 20).Replace(" ", "").ToUpper()))
-                                    {
-                                        continue;
-                                    }
-                                    else
-                                        Getdtc_status.Add(count[y].Substring(count[y].LastIndexOf("DTC               = ") + 20).Replace(" ", "").ToUpper(), count[y + 1].Substring(count[y + 1].LastIndexOf("DTCStatus         = ") + 20).Replace(" ", "").ToUpper());
-                                }
-
-                                else
-                                    Getdtc_status.Add(count[y].Substring(count[y].LastIndexOf("DTC               = ") + 20).Replace(" ", "").ToUpper(), count[y + 1].Substring(count[y + 1].LastIndexOf("DTCStatus         = ") + 20).Replace(" ", "").ToUpper());
-                                   
-                            }
-
-                        }
-
-                    }
-
-
-                    // The test ID is the file name before "_SetDTCs", minus 4 more characters. For
-                    // example "T100_abcd_SetDTCs.txt" gives "T100". A name with fewer than 4
-                    // characters before "_SetDTCs" throws.
-                    string DTCID = DTCfilename.Substring(0, DTCfilename.IndexOf("_SetDTCs") - 4);
-                    string FSf_Result = null;
-                    // This is a plain lookup written as a loop. If the spec is empty, FSf_Result
-                    // stays null.
-                    foreach (string key in Fsf_Spec_Result.Keys)
-                    {
-                        string kk = key;
-                        if (Fsf_Spec_Result.ContainsKey(DTCID.ToUpper()))
-                        {
-
-                            FSf_Result = Fsf_Spec_Result[DTCID.ToUpper()];
-
-                            break;
-                        }
-
-                    }
-
-                    if (checkBox1.Checked == true)
-                    {
-                        int itemmissing = 0;
-                        int fsf_table = 0;
-                        string vaildDTC = null;
-                        // fsf_table is 1 when the expected DTC was not recorded in the file. An
-                        // empty file, with no keys, leaves it at 0.
-                        if (FSf_Result != null)
-                        {
-                            foreach (string key in Getdtc_status.Keys)
-                            {
-                                string kk = key;
-                                if (kk == FSf_Result)
-                                {
-                                    vaildDTC = Getdtc_status[FSf_Result];
-                                    fsf_table = 0;
-                                    break;
-                                }
-                                else
-                                    fsf_table = 1;
-
-                            }
-                        }
-
-                        // itemmissing becomes 0 only when the expected DTC's status is one of the
-                        // six set values.
-                        for (int j = 0; j < 6; j++)
-                        {
-                            if (vaildDTC == null)
-                            {
-                                itemmissing = 1;
-                                break;
-                            }
-
-                            if (DtcStatus[j] == vaildDTC.ToUpper())
-                            {
-                                itemmissing = 0;
-                                break;
+                                Fsf_Spec_Result.Add(Dtc_value.ToUpper(), Dtc_valuea);
                             }
                             else
-                                itemmissing = 1;
+                            {
+                                Fsf_Spec_Result.Add(Dtc_value.ToUpper(), Dtc_valuea.ToUpper());
+                            }
+                        }
+                    }
+                }
+
+
+                // Only the workbook is closed here. The Excel process stays alive until Quit at the
+                // end of the method.
+                xlWorkbook.Close();
+
+
+
+                // Uppercase forms of the status bytes that count as a set fault. Every comparison
+                // uppercases its input and strips spaces first, so "0xaf" matches "0XAF".
+                string[] DtcStatus = { "0XAF", "0X2F", "0XA3", "0XA7", "0X23", "0X27" };
+                List<string> Update = new List<string>();
+
+                // no_failure DtcSpec
+                if (checkBox1.Checked == true)
+                {
+                    // button3 is never disabled at the start, so this just re-enables it.
+                    button3.Enabled=true;
+                    List<string> No_failure = new List<string>();
+                    string[] No_failureValue = System.IO.File.ReadAllLines(textBox3.Text);
+
+                    foreach (var line in No_failureValue)
+                    {
+                        string ar = line;
+                        No_failure.Add(ar);
+                    }
+
+                    // Any DTC whose status line carries a set status goes into Update. The DTC value
+                    // is read from the line before the status line. A status line on the first line of
+                    // the file makes y - 1 equal -1 and throws.
+                    for (int y = 0; y < No_failure.Count; y++)
+                    {
+                        if (No_failure[y].Contains("DTCStatus         = "))
+                        {
+                            for (int j = 0; j < 6; j++)
+                            {
+                                // The offset of 20 is the length of the "DTCStatus         = " label,
+                                // so the substring is the value after it.
+                                if (DtcStatus[j] == No_failure[y].Substring(No_failure[y].LastIndexOf("DTCStatus         = ") + 20).Replace(" ", "").ToUpper())
+                                {
+                                    Update.Add(No_failure[y - 1].Substring(No_failure[y - 1].LastIndexOf("DTC               = ") + 20).Replace(" ", "").ToUpper());
+                                }
+                            }
+                        }
+                    }
+                }
+
+
+
+                // Only the top folder is listed, with no subfolders. Files not named "_SetDTCs.txt"
+                // are passed over.
+                string[] filenames = Directory.GetFiles(textBox2.Text);
+
+
+                foreach (var s in filenames)
+                {
+                    //Get dtc information in txt file
+                    Dictionary<string, string> Getdtc_status = new Dictionary<string, string>();
+
+                    List<string> Getfail = new List<string>();
+                    List<string> Getfail_n = new List<string>();
+
+
+                    string DTCfilename = Path.GetFileName(s);
+
+                    if (s.Contains("_SetDTCs.txt"))
+                    {
+                        List<string> count = new List<string>();
+                        // The file is read back by the folder path plus its name, which gives the same
+                        // path as s.
+                        string[] file = System.IO.File.ReadAllLines(textBox2.Text + "\\" + DTCfilename);
+
+
+                        foreach (var line in file)
+                        {
+                            string ar = line;
+                            count.Add(ar);
+                        }
+
+
+                        // For each "DTC = " line, the next line must be its status line. A DTC line
+                        // that is the last line has no status and is passed over.
+                        for (int y = 0; y < count.Count; y++)
+                        {
+                            if (count[y].Contains("DTC               = "))
+                            {
+                                // Only the first occurrence of a DTC in a file counts, and later
+                                // repeats are ignored.
+                                if (Getdtc_status.ContainsKey(count[y].Substring(count[y].LastIndexOf("DTC               = ") + 20).Replace(" ", "").ToUpper()))
+                                {
+                                    continue;
+                                }
+
+                                if (y + 1 < count.Count && count[y + 1].Contains("DTCStatus         = "))
+                                {
+                                    if (checkBox1.Checked == true)
+                                    {
+                                        // In negative mode, DTCs that were already set in the baseline
+                                        // file are left out, so only new faults are judged.
+                                        if (Update.Contains(count[y].Substring(count[y].LastIndexOf("DTC               = ") + 20).Replace(" ", "").ToUpper()))
+                                        {
+                                            continue;
+                                        }
+                                        else
+                                            Getdtc_status.Add(count[y].Substring(count[y].LastIndexOf("DTC               = ") + 20).Replace(" ", "").ToUpper(), count[y + 1].Substring(count[y + 1].LastIndexOf("DTCStatus         = ") + 20).Replace(" ", "").ToUpper());
+                                    }
+
+                                    else
+                                        Getdtc_status.Add(count[y].Substring(count[y].LastIndexOf("DTC               = ") + 20).Replace(" ", "").ToUpper(), count[y + 1].Substring(count[y + 1].LastIndexOf("DTCStatus         = ") + 20).Replace(" ", "").ToUpper());
+                                   
+                                }
+
+                            }
 
                         }
 
-                        // Any other DTC with a set status raises itemmissing, so the negative test
-                        // fails when extra faults appear. If the ID has no spec entry, any set DTC
-                        // produces a "not present" failure block for each match. Those blocks can
-                        // be followed by the general block below.
-                        foreach (string key in Getdtc_status.Keys)
+
+                        // The test ID is the file name before "_SetDTCs", minus 4 more characters. For
+                        // example "T100_abcd_SetDTCs.txt" gives "T100". A name with fewer than 4
+                        // characters before "_SetDTCs" throws.
+                        string DTCID = DTCfilename.Substring(0, DTCfilename.IndexOf("_SetDTCs") - 4);
+                        string FSf_Result = null;
+                        // This is a plain lookup written as a loop. If the spec is empty, FSf_Result
+                        // stays null.
+                        foreach (string key in Fsf_Spec_Result.Keys)
                         {
                             string kk = key;
-                            for (int j = 0; j < 6; j++)
+                            if (Fsf_Spec_Result.ContainsKey(DTCID.ToUpper()))
                             {
-                                if (Getdtc_status[kk] == DtcStatus[j])
+
+                                FSf_Result = Fsf_Spec_Result[DTCID.ToUpper()];
+
+                                break;
+                            }
+
+                        }
+
+                        if (checkBox1.Checked == true)
+                        {
+                            int itemmissing = 0;
+                            int fsf_table = 0;
+                            string vaildDTC = null;
+                            // fsf_table is 1 when the expected DTC was not recorded in the file. An
+                            // empty file, with no keys, leaves it at 0.
+                            if (FSf_Result != null)
+                            {
+                                foreach (string key in Getdtc_status.Keys)
                                 {
-                                    if (FSf_Result == null)
+                                    string kk = key;
+                                    if (kk == FSf_Result)
                                     {
-                                        Getfail_n.Add("Test_Case: " + "Negative DTC check");
-                                        Getfail_n.Add("Reference_Nr: " + "SW_DTC_TestCase_" + DTCID);
-                                        Getfail_n.Add("Requirement_ID:");
-                                        Getfail_n.Add("  ");
-                                        Getfail_n.Add("  ");
-                                        Getfail_n.Add("  ");
-                                        Getfail_n.Add("Acceptance criteria: " + "DTC value = " + FSf_Result);
-                                        Getfail_n.Add("  " + ":  " + "Failed");
-                                        Getfail_n.Add("  " + ":  " + "Failure is not present in FSF spec");
-                                        Getfail_n.Add("  ");
-                                        Getfail_n.Add("  ");
-                                        Getfail_n.Add("Maneuver_ID: " + DTCID);
-                                        Getfail_n.Add("Trace: " + DTCID + ".dl3");
-                                        Getfail_n.Add("  ");
-                                        Getfail_n.Add("  ");
-                                        Getfail_n.Add("Accept_Criteria: " + "All Preconditions and Accept Criterias are fulfilled and Failed" + "  ");
-                                        Getfail_n.Add("Test_Case_Result: " + "Failed" + "  ");
+                                        vaildDTC = Getdtc_status[FSf_Result];
+                                        fsf_table = 0;
                                         break;
                                     }
                                     else
-                                    {
-
-                                        if (kk == FSf_Result)
-                                        {
-
-
-                                        }
-
-                                        else itemmissing++;
-                                    }
+                                        fsf_table = 1;
 
                                 }
                             }
-                        }
 
-                        // The negative test passes only if the expected DTC is set, nothing else
-                        // is set, and the DTC was found in the file.
-                        if (itemmissing >= 1 || fsf_table == 1)
-                        {
-                            Getfail_n.Add("Test_Case: " + "Negative DTC check");
-                            Getfail_n.Add("Reference_Nr: " + "SW_DTC_TestCase_" + DTCID);
-                            Getfail_n.Add("Requirement_ID:");
-                            Getfail_n.Add("  ");
-                            Getfail_n.Add("  ");
-                            Getfail_n.Add("  ");
-                            Getfail_n.Add("Acceptance criteria: " + "DTC value = " + FSf_Result);
-                            Getfail_n.Add("  " + ":  " + "Failed");
-                            Getfail_n.Add("  " + ":  " + "Other Failure set along with this DTC or DTC not set");
-                            Getfail_n.Add("  ");
-                            Getfail_n.Add("  ");
-                            Getfail_n.Add("Maneuver_ID: " + DTCID);
-                            Getfail_n.Add("Trace: " + DTCID + ".dl3");
-                            Getfail_n.Add("  ");
-                            Getfail_n.Add("  ");
-                            Getfail_n.Add("Accept_Criteria: " + "All Preconditions and Accept Criterias are fulfilled and Failed" + "  ");
-                            Getfail_n.Add("Test_Case_Result: " + "Failed" + "  ");
-                            itemmissing = 0;
-                        }
-                        else
-                        {
-                            Getfail_n.Add("Test_Case: " + "Negative DTC check");
-                            Getfail_n.Add("Reference_Nr: " + "SW_DTC_TestCase_" + DTCID);
-                            Getfail_n.Add("Requirement_ID:");
-                            Getfail_n.Add("  ");
-                            Getfail_n.Add("  ");
-                            Getfail_n.Add("  ");
-                            Getfail_n.Add("Acceptance criteria: " + "DTC value = " + FSf_Result);
-                            Getfail_n.Add("  " + ":  " + "PASSED ");
-                            Getfail_n.Add("  ");
-                            Getfail_n.Add("  ");
-                            Getfail_n.Add("Maneuver_ID: " + DTCID);
-                            Getfail_n.Add("Trace: " + DTCID + ".dl3");
-                            Getfail_n.Add("  ");
-                            Getfail_n.Add("  ");
-                            Getfail_n.Add("Accept_Criteria: " + "All Preconditions and Accept Criterias are fulfilled and PASSED" + "  ");
-                            Getfail_n.Add("Test_Case_Result: " + "PASSED" + "  ");
-                            itemmissing = 0;
-                        }
-                    }
-
-
-                    else
-                    {
-                        int itemmissing = 0;
-                        string vaildDTC = null;
-                        if (FSf_Result != null)
-                        {
-                            foreach (string key in Getdtc_status.Keys)
+                            // itemmissing becomes 0 only when the expected DTC's status is one of the
+                            // six set values.
+                            for (int j = 0; j < 6; j++)
                             {
-                                string kk = key;
-                                if (kk == FSf_Result)
+                                if (vaildDTC == null)
                                 {
-                                    vaildDTC = Getdtc_status[FSf_Result];
-                                    itemmissing = 0;
+                                    itemmissing = 1;
+                                    break;
+                                }
 
+                                if (DtcStatus[j] == vaildDTC.ToUpper())
+                                {
+                                    itemmissing = 0;
                                     break;
                                 }
                                 else
                                     itemmissing = 1;
 
                             }
-                        }
 
-                        // The positive test passes as soon as the expected DTC carries any set
-                        // status. Other DTCs in the file are not checked.
-                        for (int j = 0; j < 6; j++)
-                        {
-                            if (vaildDTC == null)
+                            // Any other DTC with a set status raises itemmissing, so the negative test
+                            // fails when extra faults appear. If the ID has no spec entry, any set DTC
+                            // produces a "not present" failure block for each match. Those blocks can
+                            // be followed by the general block below.
+                            foreach (string key in Getdtc_status.Keys)
                             {
-                                itemmissing = 1;
-                                break;
+                                string kk = key;
+                                for (int j = 0; j < 6; j++)
+                                {
+                                    if (Getdtc_status[kk] == DtcStatus[j])
+                                    {
+                                        if (FSf_Result == null)
+                                        {
+                                            Getfail_n.Add("Test_Case: " + "Negative DTC check");
+                                            Getfail_n.Add("Reference_Nr: " + "SW_DTC_TestCase_" + DTCID);
+                                            Getfail_n.Add("Requirement_ID:");
+                                            Getfail_n.Add("  ");
+                                            Getfail_n.Add("  ");
+                                            Getfail_n.Add("  ");
+                                            Getfail_n.Add("Acceptance criteria: " + "DTC value = " + FSf_Result);
+                                            Getfail_n.Add("  " + ":  " + "Failed");
+                                            Getfail_n.Add("  " + ":  " + "Failure is not present in FSF spec");
+                                            Getfail_n.Add("  ");
+                                            Getfail_n.Add("  ");
+                                            Getfail_n.Add("Maneuver_ID: " + DTCID);
+                                            Getfail_n.Add("Trace: " + DTCID + ".dl3");
+                                            Getfail_n.Add("  ");
+                                            Getfail_n.Add("  ");
+                                            Getfail_n.Add("Accept_Criteria: " + "All Preconditions and Accept Criterias are fulfilled and Failed" + "  ");
+                                            Getfail_n.Add("Test_Case_Result: " + "Failed" + "  ");
+                                            break;
+                                        }
+                                        else
+                                        {
+
+                                            if (kk == FSf_Result)
+                                            {
+
+
+                                            }
+
+                                            else itemmissing++;
+                                        }
+
+                                    }
+                                }
                             }
 
-                            if (DtcStatus[j] == vaildDTC.ToUpper())
+                            // The negative test passes only if the expected DTC is set, nothing else
+                            // is set, and the DTC was found in the file.
+                            if (itemmissing >= 1 || fsf_table == 1)
                             {
-                                Getfail.Add("Test_Case: " + "DTC check");
-                                Getfail.Add("Reference_Nr: " + "SW_DTC_TestCase_" + DTCID);
-                                Getfail.Add("Requirement_ID:");
-                                Getfail.Add("  ");
-                                Getfail.Add("  ");
-                                Getfail.Add("  ");
-                                Getfail.Add("Acceptance criteria: " + "DTC value = " + FSf_Result);
-                                Getfail.Add("  " + ":  " + "PASSED ");
-                                Getfail.Add("  ");
-                                Getfail.Add("  ");
-                                Getfail.Add("Maneuver_ID: " + DTCID);
-                                Getfail.Add("Trace: " + DTCID + ".dl3");
-                                Getfail.Add("  ");
-                                Getfail.Add("  ");
-                                Getfail.Add("Accept_Criteria: " + "All Preconditions and Accept Criterias are fulfilled and PASSED" + "  ");
-                                Getfail.Add("Test_Case_Result: " + "PASSED" + "  ");
+                                Getfail_n.Add("Test_Case: " + "Negative DTC check");
+                                Getfail_n.Add("Reference_Nr: " + "SW_DTC_TestCase_" + DTCID);
+                                Getfail_n.Add("Requirement_ID:");
+                                Getfail_n.Add("  ");
+                                Getfail_n.Add("  ");
+                                Getfail_n.Add("  ");
+                                Getfail_n.Add("Acceptance criteria: " + "DTC value = " + FSf_Result);
+                                Getfail_n.Add("  " + ":  " + "Failed");
+                                Getfail_n.Add("  " + ":  " + "Other Failure set along with this DTC or DTC not set");
+                                Getfail_n.Add("  ");
+                                Getfail_n.Add("  ");
+                                Getfail_n.Add("Maneuver_ID: " + DTCID);
+                                Getfail_n.Add("Trace: " + DTCID + ".dl3");
+                                Getfail_n.Add("  ");
+                                Getfail_n.Add("  ");
+                                Getfail_n.Add("Accept_Criteria: " + "All Preconditions and Accept Criterias are fulfilled and Failed" + "  ");
+                                Getfail_n.Add("Test_Case_Result: " + "Failed" + "  ");
                                 itemmissing = 0;
-                                break;
                             }
                             else
-                                itemmissing = 1;
-
+                            {
+                                Getfail_n.Add("Test_Case: " + "Negative DTC check");
+                                Getfail_n.Add("Reference_Nr: " + "SW_DTC_TestCase_" + DTCID);
+                                Getfail_n.Add("Requirement_ID:");
+                                Getfail_n.Add("  ");
+                                Getfail_n.Add("  ");
+                                Getfail_n.Add("  ");
+                                Getfail_n.Add("Acceptance criteria: " + "DTC value = " + FSf_Result);
+                                Getfail_n.Add("  " + ":  " + "PASSED ");
+                                Getfail_n.Add("  ");
+                                Getfail_n.Add("  ");
+                                Getfail_n.Add("Maneuver_ID: " + DTCID);
+                                Getfail_n.Add("Trace: " + DTCID + ".dl3");
+                                Getfail_n.Add("  ");
+                                Getfail_n.Add("  ");
+                                Getfail_n.Add("Accept_Criteria: " + "All Preconditions and Accept Criterias are fulfilled and PASSED" + "  ");
+                                Getfail_n.Add("Test_Case_Result: " + "PASSED" + "  ");
+                                itemmissing = 0;
+                            }
                         }
 
-                        if (itemmissing == 1)
+
+                        else
                         {
+                            int itemmissing = 0;
+                            string vaildDTC = null;
+                            if (FSf_Result != null)
+                            {
+                                foreach (string key in Getdtc_status.Keys)
+                                {
+                                    string kk = key;
+                                    if (kk == FSf_Result)
+                                    {
+                                        vaildDTC = Getdtc_status[FSf_Result];
+                                        itemmissing = 0;
+
+                                        break;
+                                    }
+                                    else
+                                        itemmissing = 1;
+
+                                }
+                            }
+
+                            // The positive test passes as soon as the expected DTC carries any set
+                            // status. Other DTCs in the file are not checked.
+                            for (int j = 0; j < 6; j++)
+                            {
+                                if (vaildDTC == null)
+                                {
+                                    itemmissing = 1;
+                                    break;
+                                }
+
+                                if (DtcStatus[j] == vaildDTC.ToUpper())
+                                {
+                                    Getfail.Add("Test_Case: " + "DTC check");
+                                    Getfail.Add("Reference_Nr: " + "SW_DTC_TestCase_" + DTCID);
+                                    Getfail.Add("Requirement_ID:");
+                                    Getfail.Add("  ");
+                                    Getfail.Add("  ");
+                                    Getfail.Add("  ");
+                                    Getfail.Add("Acceptance criteria: " + "DTC value = " + FSf_Result);
+                                    Getfail.Add("  " + ":  " + "PASSED ");
+                                    Getfail.Add("  ");
+                                    Getfail.Add("  ");
+                                    Getfail.Add("Maneuver_ID: " + DTCID);
+                                    Getfail.Add("Trace: " + DTCID + ".dl3");
+                                    Getfail.Add("  ");
+                                    Getfail.Add("  ");
+                                    Getfail.Add("Accept_Criteria: " + "All Preconditions and Accept Criterias are fulfilled and PASSED" + "  ");
+                                    Getfail.Add("Test_Case_Result: " + "PASSED" + "  ");
+                                    itemmissing = 0;
+                                    break;
+                                }
+                                else
+                                    itemmissing = 1;
+
+                            }
+
+                            if (itemmissing == 1)
+                            {
                           
-                                Getfail.Add("Test_Case: " + "DTC check");
-                                Getfail.Add("Reference_Nr: " + "SW_DTC_TestCase_" + DTCID);
-                                Getfail.Add("Requirement_ID:");
-                                Getfail.Add("  ");
-                                Getfail.Add("  ");
-                                Getfail.Add("  ");
-                                Getfail.Add("Acceptance criteria: " + "DTC value = " + FSf_Result);
-                                Getfail.Add("  " + ":  " + "Failed ");
-                                Getfail.Add("  ");
-                                Getfail.Add("  ");
-                                Getfail.Add("Maneuver_ID: " + DTCID);
-                                Getfail.Add("Trace: " + DTCID + ".dl3");
-                                Getfail.Add("  ");
-                                Getfail.Add("  ");
-                                Getfail.Add("Accept_Criteria: " + "All Preconditions and Accept Criterias are fulfilled and Failed" + "  ");
-                                Getfail.Add("Test_Case_Result: " + "Failed" + "  ");
-                                itemmissing=0;
+                                    Getfail.Add("Test_Case: " + "DTC check");
+                                    Getfail.Add("Reference_Nr: " + "SW_DTC_TestCase_" + DTCID);
+                                    Getfail.Add("Requirement_ID:");
+                                    Getfail.Add("  ");
+                                    Getfail.Add("  ");
+                                    Getfail.Add("  ");
+                                    Getfail.Add("Acceptance criteria: " + "DTC value = " + FSf_Result);
+                                    Getfail.Add("  " + ":  " + "Failed ");
+                                    Getfail.Add("  ");
+                                    Getfail.Add("  ");
+                                    Getfail.Add("Maneuver_ID: " + DTCID);
+                                    Getfail.Add("Trace: " + DTCID + ".dl3");
+                                    Getfail.Add("  ");
+                                    Getfail.Add("  ");
+                                    Getfail.Add("Accept_Criteria: " + "All Preconditions and Accept Criterias are fulfilled and Failed" + "  ");
+                                    Getfail.Add("Test_Case_Result: " + "Failed" + "  ");
+                                    itemmissing=0;
                                
+                            }
+
                         }
 
+
+                        //log file
+                        if (checkBox1.Checked == false)
+                        {
+
+                            if (!Directory.Exists(Directory.GetCurrentDirectory() + "\\DTC_Result\\"))
+                                Directory.CreateDirectory(Directory.GetCurrentDirectory() + "\\DTC_Result\\");
+
+                            // Logs go to DTC_Result under the working directory, which may not be the
+                            // exe folder. An existing log of the same name is overwritten.
+                            File.WriteAllLines((Directory.GetCurrentDirectory() + "\\DTC_Result\\" + "SW_DTC_TestCase_" + DTCfilename.Substring(0, DTCfilename.IndexOf("_SetDTCs") - 4)) + ".log", Getfail);
+                        }
+
+                        if (checkBox1.Checked == true)
+                        {
+                            if (!Directory.Exists(Directory.GetCurrentDirectory() + "\\DTC_Result\\"))
+                                Directory.CreateDirectory(Directory.GetCurrentDirectory() + "\\DTC_Result\\");
+
+                            // Negative logs carry a "_NEG" suffix so they do not overwrite
+                            // positive-mode logs for the same test.
+                            File.WriteAllLines((Directory.GetCurrentDirectory() + "\\DTC_Result\\SW_DTC_TestCase_" + DTCfilename.Substring(0, DTCfilename.IndexOf("_SetDTCs") - 4) + "_NEG") + ".log", Getfail_n);
+                        }
                     }
+                    // These lists are recreated on every pass, so clearing them has no effect on the
+                    // next file.
+                    Getfail.Clear();
+                    Getfail_n.Clear();
+                    Getdtc_status.Clear();
 
-
-                    //log file
-                    if (checkBox1.Checked == false)
-                    {
-
-                        if (!Directory.Exists(Directory.GetCurrentDirectory() + "\\DTC_Result\\"))
-                            Directory.CreateDirectory(Directory.GetCurrentDirectory() + "\\DTC_Result\\");
-
-                        // Logs go to DTC_Result under the working directory, which may not be the
-                        // exe folder. An existing log of the same name is overwritten.
-                        File.WriteAllLines((Directory.GetCurrentDirectory() + "\\DTC_Result\\" + "SW_DTC_TestCase_" + DTCfilename.Substring(0, DTCfilename.IndexOf("_SetDTCs") - 4)) + ".log", Getfail);
-                    }
-
-                    if (checkBox1.Checked == true)
-                    {
-                        if (!Directory.Exists(Directory.GetCurrentDirectory() + "\\DTC_Result\\"))
-                            Directory.CreateDirectory(Directory.GetCurrentDirectory() + "\\DTC_Result\\");
-
-                        // Negative logs carry a "_NEG" suffix so they do not overwrite
-                        // positive-mode logs for the same test.
-                        File.WriteAllLines((Directory.GetCurrentDirectory() + "\\DTC_Result\\SW_DTC_TestCase_" + DTCfilename.Substring(0, DTCfilename.IndexOf("_SetDTCs") - 4) + "_NEG") + ".log", Getfail_n);
-                    }
                 }
-                // These lists are recreated on every pass, so clearing them has no effect on the
-                // next file.
-                Getfail.Clear();
-                Getfail_n.Clear();
-                Getdtc_status.Clear();
-
+                MessageBox.Show("Result file were created");
             }
-            button4.Enabled = true;
-            button1.Enabled=true;
-            button2.Enabled=true;
-            button3.Enabled=true;
-            MessageBox.Show("Result file were created");
-            // Quit runs only when no exception happened earlier. A failure anywhere above leaves
-            // the Excel process running and the buttons disabled.
-            xlApp.Quit();
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
+            finally
+            {
+                button4.Enabled = true;
+                button1.Enabled=true;
+                button2.Enabled=true;
+                button3.Enabled=true;
+                // Quit runs whether or not the check failed, so the Excel process never stays
+                // behind and the buttons always come back.
+                xlApp.Quit();
+            }
         }
     }
     }

@@ -38,9 +38,10 @@ namespace DTC_Testing.Tests
         [Fact]
         public void PositiveStartWritesOneLogPerDtcFile()
         {
+            WriteDtcFile("300.dl3_SetDTCs.txt", "12 34 56", "0x2F");
             Form1 form = Start(null);
 
-            Assert.Equal(new[] { "SW_DTC_TestCase_M100.log", "SW_DTC_TestCase_M200.log", "SW_DTC_TestCase_M999.log" },
+            Assert.Equal(new[] { "SW_DTC_TestCase_300.log", "SW_DTC_TestCase_M100.log", "SW_DTC_TestCase_M200.log", "SW_DTC_TestCase_M999.log" },
                 Directory.GetFiles(Path.Combine(root, "DTC_Result")).Select(Path.GetFileName).OrderBy(n => n));
             // m100 and its DTC are upper-cased, and the second M100 row of the spec is dropped.
             Assert.Contains("DTC value = 0XC10100", Log("M100"));
@@ -48,6 +49,15 @@ namespace DTC_Testing.Tests
             // 0x08 is not one of the set statuses, and M999 has no spec row.
             Assert.Contains("Test_Case_Result: Failed", Log("M200"));
             Assert.Contains("Test_Case_Result: Failed", Log("M999"));
+            // The spec row for 300 holds numbers in its ID and DTC cells.
+            Assert.Contains("Test_Case_Result: PASSED", Log("300"));
+            foreach (string button in new[] { "button1", "button2", "button4" })
+                Assert.True(Field<Button>(form, button).Enabled, button);
+
+            // A name with too few characters before "_SetDTCs" stops the run with a message instead
+            // of ending the program, and the buttons still come back.
+            WriteDtcFile("M1_SetDTCs.txt");
+            form = Start(null);
             foreach (string button in new[] { "button1", "button2", "button4" })
                 Assert.True(Field<Button>(form, button).Enabled, button);
         }
