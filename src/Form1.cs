@@ -115,9 +115,6 @@ namespace DTC_Testing
                         // later rows are dropped, without an exception from Add.
                         foreach (string K in Fsf_Spec_Result.Keys)
                         {
-
-                            string kk = K;
-
                             if (Fsf_Spec_Result.ContainsKey(Dtc_value.ToUpper()))
                             {
                                 itemSame = 1;
@@ -167,8 +164,7 @@ namespace DTC_Testing
 
                     foreach (var line in No_failureValue)
                     {
-                        string ar = line;
-                        No_failure.Add(ar);
+                        No_failure.Add(line);
                     }
 
                     // Any DTC whose status line carries a set status goes into Update. The DTC value
@@ -178,7 +174,7 @@ namespace DTC_Testing
                     {
                         if (No_failure[y].Contains("DTCStatus         = "))
                         {
-                            for (int j = 0; j < 6; j++)
+                            for (int j = 0; j < DtcStatus.Length; j++)
                             {
                                 // The offset of 20 is the length of the "DTCStatus         = " label,
                                 // so the substring is the value after it.
@@ -219,8 +215,7 @@ namespace DTC_Testing
 
                         foreach (var line in file)
                         {
-                            string ar = line;
-                            count.Add(ar);
+                            count.Add(line);
                         }
 
 
@@ -270,7 +265,6 @@ namespace DTC_Testing
                         // stays null.
                         foreach (string key in Fsf_Spec_Result.Keys)
                         {
-                            string kk = key;
                             if (Fsf_Spec_Result.ContainsKey(DTCID.ToUpper()))
                             {
 
@@ -292,8 +286,7 @@ namespace DTC_Testing
                             {
                                 foreach (string key in Getdtc_status.Keys)
                                 {
-                                    string kk = key;
-                                    if (kk == FSf_Result)
+                                    if (key == FSf_Result)
                                     {
                                         vaildDTC = Getdtc_status[FSf_Result];
                                         fsf_table = 0;
@@ -307,7 +300,7 @@ namespace DTC_Testing
 
                             // itemmissing becomes 0 only when the expected DTC's status is one of the
                             // six set values.
-                            for (int j = 0; j < 6; j++)
+                            for (int j = 0; j < DtcStatus.Length; j++)
                             {
                                 if (vaildDTC == null)
                                 {
@@ -331,10 +324,9 @@ namespace DTC_Testing
                             // be followed by the general block below.
                             foreach (string key in Getdtc_status.Keys)
                             {
-                                string kk = key;
-                                for (int j = 0; j < 6; j++)
+                                for (int j = 0; j < DtcStatus.Length; j++)
                                 {
-                                    if (Getdtc_status[kk] == DtcStatus[j])
+                                    if (Getdtc_status[key] == DtcStatus[j])
                                     {
                                         if (FSf_Result == null)
                                         {
@@ -360,7 +352,7 @@ namespace DTC_Testing
                                         else
                                         {
 
-                                            if (kk == FSf_Result)
+                                            if (key == FSf_Result)
                                             {
 
 
@@ -427,8 +419,7 @@ namespace DTC_Testing
                             {
                                 foreach (string key in Getdtc_status.Keys)
                                 {
-                                    string kk = key;
-                                    if (kk == FSf_Result)
+                                    if (key == FSf_Result)
                                     {
                                         vaildDTC = Getdtc_status[FSf_Result];
                                         itemmissing = 0;
@@ -443,7 +434,7 @@ namespace DTC_Testing
 
                             // The positive test passes as soon as the expected DTC carries any set
                             // status. Other DTCs in the file are not checked.
-                            for (int j = 0; j < 6; j++)
+                            for (int j = 0; j < DtcStatus.Length; j++)
                             {
                                 if (vaildDTC == null)
                                 {
