@@ -99,12 +99,12 @@ namespace DTC_Testing
                 {
                     // Value2 returns a double for a cell that holds a number, so it is turned into
                     // text. An empty cell stays null.
-                    string Dtc_value = (xlWorksheet.Cells[i, 1] as Excel.Range).Value2?.ToString();
+                    string Test_ID = (xlWorksheet.Cells[i, 1] as Excel.Range).Value2?.ToString();
 
-                    string Dtc_valuea = (xlWorksheet.Cells[i, 3] as Excel.Range).Value2?.ToString();
+                    string Expected_DTC = (xlWorksheet.Cells[i, 3] as Excel.Range).Value2?.ToString();
 
                     // Rows with an empty ID are skipped, so gaps in the sheet do not end the scan.
-                    if (string.IsNullOrEmpty(Dtc_value))
+                    if (string.IsNullOrEmpty(Test_ID))
                     {
                         continue;
                     }
@@ -115,7 +115,7 @@ namespace DTC_Testing
                         // later rows are dropped, without an exception from Add.
                         foreach (string K in Fsf_Spec_Result.Keys)
                         {
-                            if (Fsf_Spec_Result.ContainsKey(Dtc_value.ToUpper()))
+                            if (Fsf_Spec_Result.ContainsKey(Test_ID.ToUpper()))
                             {
                                 itemSame = 1;
 
@@ -130,13 +130,13 @@ namespace DTC_Testing
                         {
                             // An empty expected DTC is stored as is, with no ToUpper, so that null is
                             // never dereferenced.
-                            if (string.IsNullOrEmpty(Dtc_valuea))
+                            if (string.IsNullOrEmpty(Expected_DTC))
                             {
-                                Fsf_Spec_Result.Add(Dtc_value.ToUpper(), Dtc_valuea);
+                                Fsf_Spec_Result.Add(Test_ID.ToUpper(), Expected_DTC);
                             }
                             else
                             {
-                                Fsf_Spec_Result.Add(Dtc_value.ToUpper(), Dtc_valuea.ToUpper());
+                                Fsf_Spec_Result.Add(Test_ID.ToUpper(), Expected_DTC.ToUpper());
                             }
                         }
                     }
@@ -152,7 +152,7 @@ namespace DTC_Testing
                 // Uppercase forms of the status bytes that count as a set fault. Every comparison
                 // uppercases its input and strips spaces first, so "0xaf" matches "0XAF".
                 string[] DtcStatus = { "0XAF", "0X2F", "0XA3", "0XA7", "0X23", "0X27" };
-                List<string> Update = new List<string>();
+                List<string> No_failure_DTC = new List<string>();
 
                 // no_failure DtcSpec
                 if (checkBox1.Checked == true)
@@ -167,7 +167,7 @@ namespace DTC_Testing
                         No_failure.Add(line);
                     }
 
-                    // Any DTC whose status line carries a set status goes into Update. The DTC value
+                    // Any DTC whose status line carries a set status goes into No_failure_DTC. The DTC value
                     // is read from the line before the status line. A status line on the first line of
                     // the file makes y - 1 equal -1 and throws.
                     for (int y = 0; y < No_failure.Count; y++)
@@ -180,7 +180,7 @@ namespace DTC_Testing
                                 // so the substring is the value after it.
                                 if (DtcStatus[j] == No_failure[y].Substring(No_failure[y].LastIndexOf("DTCStatus         = ") + 20).Replace(" ", "").ToUpper())
                                 {
-                                    Update.Add(No_failure[y - 1].Substring(No_failure[y - 1].LastIndexOf("DTC               = ") + 20).Replace(" ", "").ToUpper());
+                                    No_failure_DTC.Add(No_failure[y - 1].Substring(No_failure[y - 1].LastIndexOf("DTC               = ") + 20).Replace(" ", "").ToUpper());
                                 }
                             }
                         }
@@ -207,7 +207,7 @@ namespace DTC_Testing
 
                     if (s.Contains("_SetDTCs.txt"))
                     {
-                        List<string> count = new List<string>();
+                        List<string> lines = new List<string>();
                         // The file is read back by the folder path plus its name, which gives the same
                         // path as s.
                         string[] file = System.IO.File.ReadAllLines(textBox2.Text + "\\" + DTCfilename);
@@ -215,39 +215,39 @@ namespace DTC_Testing
 
                         foreach (var line in file)
                         {
-                            count.Add(line);
+                            lines.Add(line);
                         }
 
 
                         // For each "DTC = " line, the next line must be its status line. A DTC line
                         // that is the last line has no status and is passed over.
-                        for (int y = 0; y < count.Count; y++)
+                        for (int y = 0; y < lines.Count; y++)
                         {
-                            if (count[y].Contains("DTC               = "))
+                            if (lines[y].Contains("DTC               = "))
                             {
                                 // Only the first occurrence of a DTC in a file counts, and later
                                 // repeats are ignored.
-                                if (Getdtc_status.ContainsKey(count[y].Substring(count[y].LastIndexOf("DTC               = ") + 20).Replace(" ", "").ToUpper()))
+                                if (Getdtc_status.ContainsKey(lines[y].Substring(lines[y].LastIndexOf("DTC               = ") + 20).Replace(" ", "").ToUpper()))
                                 {
                                     continue;
                                 }
 
-                                if (y + 1 < count.Count && count[y + 1].Contains("DTCStatus         = "))
+                                if (y + 1 < lines.Count && lines[y + 1].Contains("DTCStatus         = "))
                                 {
                                     if (checkBox1.Checked == true)
                                     {
                                         // In negative mode, DTCs that were already set in the baseline
                                         // file are left out, so only new faults are judged.
-                                        if (Update.Contains(count[y].Substring(count[y].LastIndexOf("DTC               = ") + 20).Replace(" ", "").ToUpper()))
+                                        if (No_failure_DTC.Contains(lines[y].Substring(lines[y].LastIndexOf("DTC               = ") + 20).Replace(" ", "").ToUpper()))
                                         {
                                             continue;
                                         }
                                         else
-                                            Getdtc_status.Add(count[y].Substring(count[y].LastIndexOf("DTC               = ") + 20).Replace(" ", "").ToUpper(), count[y + 1].Substring(count[y + 1].LastIndexOf("DTCStatus         = ") + 20).Replace(" ", "").ToUpper());
+                                            Getdtc_status.Add(lines[y].Substring(lines[y].LastIndexOf("DTC               = ") + 20).Replace(" ", "").ToUpper(), lines[y + 1].Substring(lines[y + 1].LastIndexOf("DTCStatus         = ") + 20).Replace(" ", "").ToUpper());
                                     }
 
                                     else
-                                        Getdtc_status.Add(count[y].Substring(count[y].LastIndexOf("DTC               = ") + 20).Replace(" ", "").ToUpper(), count[y + 1].Substring(count[y + 1].LastIndexOf("DTCStatus         = ") + 20).Replace(" ", "").ToUpper());
+                                        Getdtc_status.Add(lines[y].Substring(lines[y].LastIndexOf("DTC               = ") + 20).Replace(" ", "").ToUpper(), lines[y + 1].Substring(lines[y + 1].LastIndexOf("DTCStatus         = ") + 20).Replace(" ", "").ToUpper());
                                    
                                 }
 
@@ -279,7 +279,7 @@ namespace DTC_Testing
                         {
                             int itemmissing = 0;
                             int fsf_table = 0;
-                            string vaildDTC = null;
+                            string expectedStatus = null;
                             // fsf_table is 1 when the expected DTC was not recorded in the file. An
                             // empty file, with no keys, leaves it at 0.
                             if (FSf_Result != null)
@@ -288,7 +288,7 @@ namespace DTC_Testing
                                 {
                                     if (key == FSf_Result)
                                     {
-                                        vaildDTC = Getdtc_status[FSf_Result];
+                                        expectedStatus = Getdtc_status[FSf_Result];
                                         fsf_table = 0;
                                         break;
                                     }
@@ -302,13 +302,13 @@ namespace DTC_Testing
                             // six set values.
                             for (int j = 0; j < DtcStatus.Length; j++)
                             {
-                                if (vaildDTC == null)
+                                if (expectedStatus == null)
                                 {
                                     itemmissing = 1;
                                     break;
                                 }
 
-                                if (DtcStatus[j] == vaildDTC.ToUpper())
+                                if (DtcStatus[j] == expectedStatus.ToUpper())
                                 {
                                     itemmissing = 0;
                                     break;
@@ -414,14 +414,14 @@ namespace DTC_Testing
                         else
                         {
                             int itemmissing = 0;
-                            string vaildDTC = null;
+                            string expectedStatus = null;
                             if (FSf_Result != null)
                             {
                                 foreach (string key in Getdtc_status.Keys)
                                 {
                                     if (key == FSf_Result)
                                     {
-                                        vaildDTC = Getdtc_status[FSf_Result];
+                                        expectedStatus = Getdtc_status[FSf_Result];
                                         itemmissing = 0;
 
                                         break;
@@ -436,13 +436,13 @@ namespace DTC_Testing
                             // status. Other DTCs in the file are not checked.
                             for (int j = 0; j < DtcStatus.Length; j++)
                             {
-                                if (vaildDTC == null)
+                                if (expectedStatus == null)
                                 {
                                     itemmissing = 1;
                                     break;
                                 }
 
-                                if (DtcStatus[j] == vaildDTC.ToUpper())
+                                if (DtcStatus[j] == expectedStatus.ToUpper())
                                 {
                                     Getfail.Add("Test_Case: " + "DTC check");
                                     Getfail.Add("Reference_Nr: " + "SW_DTC_TestCase_" + DTCID);
